@@ -114,10 +114,12 @@ namespace TeltaVia
                 }
                 catch (Exception) 
                 {
-                    // On failure the port stays assigned, and its name is removed from the combo
-                    // box so it cannot be picked again.
-                    MessageBox.Show("您切換的 port，目前被其他程序占用中，請選擇別的 COM port。");
+                    // On failure its name is removed from the combo box so it cannot be picked
+                    // again, and no port stays selected. This runs before the message box, as
+                    // Form.ActiveForm can still be null right after the box closes under Mono.
                     ((ComboBox)Form.ActiveForm.Controls.Find("cmb_COMPort", true)[0]).Items.Remove(port.PortName);
+                    port = null;
+                    MessageBox.Show("您切換的 port，目前被其他程序占用中，請選擇別的 COM port。");
                 }
 
 
@@ -292,14 +294,13 @@ namespace TeltaVia
                     port.Open();
                     // The port is left open after writing so receiveData can read the reply.
                     port.Write(data, 0, data.Length);
+                    StatusStrip status = (StatusStrip)Form.ActiveForm.Controls.Find("statusStrip1", true)[0];
+                    status.Items[1].Text = "寫入完成。";
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString());
                 }
-                // The status shows complete even when the catch above reported an exception.
-                StatusStrip status = (StatusStrip)Form.ActiveForm.Controls.Find("statusStrip1", true)[0];
-                status.Items[1].Text = "寫入完成。";
             }
             else
             {
@@ -310,14 +311,16 @@ namespace TeltaVia
 
 
         /// <summary>
-        /// Reads up to 11 bytes. A timeout or error stops the loop, and unread positions stay 0.
+        /// Reads up to 11 bytes. A timeout or error stops the loop, and only the bytes read are
+        /// returned.
         /// </summary>
         public string receiveData()
         {
             if (port != null && port.IsOpen == true)
             {
                 data_receiver = new byte[11];
-                for (int i = 0; i < data_receiver.Length; i++)
+                int i;
+                for (i = 0; i < data_receiver.Length; i++)
                 {
                     try 
                     {
@@ -328,9 +331,7 @@ namespace TeltaVia
                     }
                 }
 
-                // The array always has 11 bytes, so this string is never empty and the else branch
-                // cannot run.
-                receiveString = BitConverter.ToString(data_receiver);
+                receiveString = BitConverter.ToString(data_receiver, 0, i);
                 if (receiveString.Length > 0)
                 {
                     StatusStrip status = (StatusStrip)Form.ActiveForm.Controls.Find("statusStrip1", true)[0];

@@ -49,7 +49,7 @@ def understand(frame, module_id):
 
 def main():
     names = [os.environ.get('IR_PORT', '/dev/ttyUSB9'), os.environ.get('IR_SILENT_PORT', '/dev/ttyUSB8')]
-    module, silent = ports = [open_port(name) for name in names]
+    module, silent = [open_port(name) for name in names]
     module_id = int(os.environ.get('IR_ID', '00'), 16)
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
     print('module on %s (id %02X), silent port on %s' % (names[0], module_id, names[1]), flush=True)

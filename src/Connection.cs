@@ -311,8 +311,8 @@ namespace TeltaVia
 
 
         /// <summary>
-        /// Reads up to 11 bytes. A timeout or error stops the loop, and only the bytes read are
-        /// returned.
+        /// Reads the 11-byte reply. A timeout or error stops the loop, and a reply cut short that
+        /// way counts as no reply.
         /// </summary>
         public string receiveData()
         {
@@ -331,8 +331,8 @@ namespace TeltaVia
                     }
                 }
 
-                receiveString = BitConverter.ToString(data_receiver, 0, i);
-                if (receiveString.Length > 0)
+                receiveString = BitConverter.ToString(data_receiver);
+                if (i == data_receiver.Length)
                 {
                     StatusStrip status = (StatusStrip)Form.ActiveForm.Controls.Find("statusStrip1", true)[0];
                     status.Items[1].Text = "回傳成功。";

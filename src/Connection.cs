@@ -205,9 +205,9 @@ namespace TeltaVia
         /// </summary>
         public void Execution(int status, string bit5, string bit6, string bit7, string bit8, string bit9)
         {
-            //跟隨著 bit5 和 bit6 的 軍令指標去實做
+            //跟隨著 bit5 和 bit6 的指令去實做
 
-            //第一軍令
+            //第一指令
             if (status == 1)
             {
                 data = new byte[] { byte.Parse("E0", NumberStyles.AllowHexSpecifier), byte.Parse(id, NumberStyles.AllowHexSpecifier), byte.Parse("43", NumberStyles.AllowHexSpecifier), byte.Parse("00", NumberStyles.AllowHexSpecifier), byte.Parse(bit5, NumberStyles.AllowHexSpecifier), byte.Parse(bit6, NumberStyles.AllowHexSpecifier), byte.Parse("3" + bit7, NumberStyles.AllowHexSpecifier), byte.Parse("3" + bit8, NumberStyles.AllowHexSpecifier), byte.Parse("3" + bit9, NumberStyles.AllowHexSpecifier), byte.Parse("EF", NumberStyles.AllowHexSpecifier), byte.Parse("FF", NumberStyles.AllowHexSpecifier), byte.Parse("FF", NumberStyles.AllowHexSpecifier), byte.Parse("FF", NumberStyles.AllowHexSpecifier), byte.Parse("E0", NumberStyles.AllowHexSpecifier), byte.Parse(id, NumberStyles.AllowHexSpecifier), byte.Parse("43", NumberStyles.AllowHexSpecifier), byte.Parse("00", NumberStyles.AllowHexSpecifier), byte.Parse("A0", NumberStyles.AllowHexSpecifier), byte.Parse("AA", NumberStyles.AllowHexSpecifier), byte.Parse("30", NumberStyles.AllowHexSpecifier), byte.Parse("30", NumberStyles.AllowHexSpecifier), byte.Parse("30", NumberStyles.AllowHexSpecifier), byte.Parse("EF", NumberStyles.AllowHexSpecifier) };
